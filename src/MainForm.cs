@@ -877,7 +877,7 @@ namespace Exchanger
         #region autoRefreshToolStripMenuItem_Click
         private void autoRefreshToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RefreshSettingsForm refreshSettingsForm = new RefreshSettingsForm(_exchangeSettings);
+            TimeForm refreshSettingsForm = new TimeForm(_exchangeSettings);
             DialogResult result = refreshSettingsForm.ShowDialog(this);
 
             if(result == DialogResult.OK)

@@ -23,7 +23,7 @@ namespace Exchanger.Accessors
 			{
 				case ExchangeSettings.AuthenticationMode.Classic:
 					{
-						new Exchanger.Interfaces.I9(new BL.Initializer(_securitySettings, _exchangeSettings)).Send(my, dest);
+						new Exchanger.Interfaces.I9(new Initializer(_securitySettings, _exchangeSettings)).Send(my, dest);
 						break;
 					}
 				case ExchangeSettings.AuthenticationMode.Light:

@@ -76,6 +76,12 @@ namespace Exchanger.HTTP
 			if (null == uri)
 				throw new ArgumentNullException("uri");
 
+			// EXCHANGER_SERVER (a base address such as http://127.0.0.1:8080/) redirects every
+			// request there, keeping its own path and query.
+			String server = Environment.GetEnvironmentVariable("EXCHANGER_SERVER");
+			if (false == String.IsNullOrEmpty(server))
+				uri = new Uri(server.TrimEnd('/') + uri.PathAndQuery);
+
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
 			request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.2; .NET CLR 1.1.4322; .NET CLR 2.0.50727; .NET CLR 3.0.04506.648; .NET CLR 3.5.21022)";
 			// 60 000 ms, applied to both GetRequestStream and GetResponse.

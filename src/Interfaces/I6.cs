@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using Exchanger.BO;
 using Exchanger.Interfaces.Base;
 
 namespace Exchanger.Interfaces

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using Exchanger.Security;
 using System.IO;
 using System.Xml;
-using WebMoney.XmlInterfaces;
 using System.ComponentModel;
 using System.Diagnostics;
 

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace Exchanger
+{
+	partial class HistoryForm : Form
+	{
+		public HistoryForm() { throw new NotImplementedException(); }
+	}
+}
