@@ -5,9 +5,28 @@ using Exchanger.Global;
 
 namespace Exchanger
 {
+	/// <summary>
+	/// Asks the key file's password; the key is read with the owner WMID shown here.
+	/// </summary>
 	partial class IdPasswordForm : Form
 	{
-		public IdPasswordForm(ExchangeSettings exchangeSettings) { throw new NotImplementedException(); }
-		public SecureString SecurePassword { get { throw new NotImplementedException(); } }
+		SecureString _securePassword;
+
+		public IdPasswordForm(ExchangeSettings exchangeSettings)
+		{
+			InitializeComponent();
+			wmIdTextBox.Text = exchangeSettings.OwnerWmId.ToString();
+		}
+
+		public SecureString SecurePassword { get { return _securePassword; } }
+
+		private void okButton_Click(object sender, EventArgs e)
+		{
+			_securePassword = new SecureString();
+			foreach (char cPassword in pTextBox.Text)
+				_securePassword.AppendChar(cPassword);
+			_securePassword.MakeReadOnly();
+			DialogResult = DialogResult.OK;
+		}
 	}
 }

@@ -1467,7 +1467,7 @@ namespace Exchanger
             this.iTableLayoutPanel.Controls.Add(this.msiLabel, 1, 2);
             this.iTableLayoutPanel.Controls.Add(this.mfiPanel, 0, 3);
             this.iTableLayoutPanel.Controls.Add(this.mfiLabel, 1, 3);
-            this.iTableLayoutPanel.Controls.Add(this.msfiLabel, 1, 5);
+            this.iTableLayoutPanel.Controls.Add(this.msfiLabel, 1, 4);
             this.iTableLayoutPanel.Controls.Add(this.msfPanel, 0, 4);
             this.iTableLayoutPanel.GrowStyle = TableLayoutPanelGrowStyle.AddColumns;
             this.iTableLayoutPanel.Name = "iTableLayoutPanel";

@@ -42,7 +42,7 @@ namespace Exchanger
                     {
                         return;
                     }
-                    password = setPasswordForm.Password;
+                    password = setPasswordForm.Password.Copy();
                 }
                 securitySettings = SettingsKeyHolder.Create(password);
                 ExchangeSettings.Create(securitySettings.SettingsKey, licenseHelper.WmId);

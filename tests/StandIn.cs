@@ -36,7 +36,7 @@ namespace Exchanger.Tests
                     RedirectStandardOutput = true
                 });
                 _server.StandardOutput.ReadLine();
-                AppDomain.CurrentDomain.ProcessExit += (sender, e) => { try { _server.Kill(); } catch (Exception) { } };
+                AppDomain.CurrentDomain.DomainUnload += (sender, e) => { try { _server.Kill(); } catch (Exception) { } };
                 Environment.SetEnvironmentVariable("EXCHANGER_SERVER", prefix);
             }
         }

@@ -1,0 +1,79 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Security.Cryptography;
+using System.Xml;
+using Exchanger.BO;
+using Exchanger.Global;
+using Exchanger.Security;
+using Xunit;
+
+namespace Exchanger.Tests
+{
+    /// <summary>
+    /// Encrypted settings, the profile password and the license check (jobs 1, 2, 3, 12).
+    /// </summary>
+    public class SettingsTests
+    {
+        [Fact]
+        public void SettingsAreCreatedLoadedChangedAndSavedEncrypted()
+        {
+            SettingsKeyHolder holder;
+            ExchangeSettings settings = TestProfile.Create("first", out holder);
+            Assert.Equal(TestProfile.WMID, settings.OwnerWmId.ToString());
+            Assert.False(settings.IsClassicKeyExist);
+            Assert.DoesNotContain(TestProfile.WMID, File.ReadAllText(TestProfile.SettingsPath));
+
+            settings.WMRPurse = new Purse(CType.WMR, 42);
+            settings.FRefreshTime = new[] { 5, 10 };
+            settings.Save();
+
+            ExchangeSettings loaded = new ExchangeSettings(new SettingsKeyHolder(TestProfile.Password("first")).SettingsKey);
+            Assert.Equal("R000000000042", loaded.WMRPurse.ToString());
+            Assert.Equal(new[] { 5, 10 }, loaded.FRefreshTime);
+            Assert.Throws<ArgumentException>(() => loaded.WMZPurse = new Purse(CType.WME, 1));
+        }
+
+        [Fact]
+        public void ChangedPasswordOpensTheProfileAndTheOldIsRefused()
+        {
+            SettingsKeyHolder holder;
+            ExchangeSettings settings = TestProfile.Create("old", out holder);
+            Assert.Throws<CryptographicException>(() => new SettingsKeyHolder(TestProfile.Password("wrong")));
+            Assert.Throws<CryptographicException>(() => SettingsKeyHolder.ChangePassword(TestProfile.Password("wrong"), TestProfile.Password("new")));
+
+            SettingsKeyHolder.ChangePassword(TestProfile.Password("old"), TestProfile.Password("new"));
+            Assert.Throws<CryptographicException>(() => new SettingsKeyHolder(TestProfile.Password("old")));
+            settings.UseToken = true;
+            settings.Save();
+
+            SettingsKeyHolder reopened = new SettingsKeyHolder(TestProfile.Password("new"));
+            Assert.Equal(holder.UId, reopened.UId);
+            Assert.True(new ExchangeSettings(reopened.SettingsKey).UseToken);
+        }
+
+        [Fact]
+        public void LicenseWithABadSignatureIsRefused()
+        {
+            XmlDocument license = new XmlDocument();
+            license.LoadXml("<license><wmIdNode>" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(TestProfile.WMID)) +
+                "</wmIdNode><signature>" + Convert.ToBase64String(new byte[128]) + "</signature></license>");
+            Assert.False(LicenseHelper.IsValid(license.OuterXml));
+
+            Crypto.Encrypt(license.DocumentElement, Crypto.ByteArrayToSecureString(Crypto.GetSystemPassword()));
+            string path = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "License.lic");
+            license.Save(path);
+            try
+            {
+                Assert.Throws<LicenseException>(() => new LicenseHelper());
+                SettingsKeyHolder holder;
+                ExchangeSettings settings = TestProfile.Create("pass", out holder);
+                Assert.Throws<LicenseException>(() => new MainForm(holder, settings));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
