@@ -32,6 +32,14 @@ namespace Exchanger
                 return;
             }
 
+            Run(licenseHelper.WmId);
+        }
+
+        /// <summary>
+        /// Everything after the license check, for the licensed WMID.
+        /// </summary>
+        internal static void Run(string wmId)
+        {
             SettingsKeyHolder securitySettings;
             SecureString password;
             if (!ExchangeSettings.Exists)
@@ -45,7 +53,7 @@ namespace Exchanger
                     password = setPasswordForm.Password.Copy();
                 }
                 securitySettings = SettingsKeyHolder.Create(password);
-                ExchangeSettings.Create(securitySettings.SettingsKey, licenseHelper.WmId);
+                ExchangeSettings.Create(securitySettings.SettingsKey, wmId);
             }
             else
             {

@@ -2,9 +2,11 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Security.Cryptography;
+using System.Windows.Forms;
 using System.Xml;
 using Exchanger.BO;
 using Exchanger.Global;
+using Exchanger.Properties;
 using Exchanger.Security;
 using Xunit;
 
@@ -74,6 +76,58 @@ namespace Exchanger.Tests
             {
                 File.Delete(path);
             }
+        }
+        [Fact]
+        public void PursesTabRefusesAWrongPurseAndSavesARightOne()
+        {
+            SettingsKeyHolder holder;
+            ExchangeSettings settings = TestProfile.Create("pass", out holder);
+            using (SettingsForm form = new SettingsForm(holder, settings, 3))
+            {
+                form.Show();
+                FormDriver.SetText(form, "wmzTextBox", "E000000000001");
+                FormDriver.SetText(form, "wmrTextBox", "R12");
+                FormDriver.Click(form, "okButton_Click");
+                ErrorProvider errors = FormDriver.Field<ErrorProvider>(form, "mErrorProvider");
+                Assert.Equal(Resources.WrongPurseType, errors.GetError(FormDriver.Field<Control>(form, "wmzTextBox")));
+                Assert.Equal(Resources.WrongData, errors.GetError(FormDriver.Field<Control>(form, "wmrTextBox")));
+                Assert.Equal(DialogResult.None, form.DialogResult);
+
+                FormDriver.SetText(form, "wmzTextBox", "Z000000000001");
+                FormDriver.SetText(form, "wmrTextBox", "R");
+                FormDriver.Click(form, "okButton_Click");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            ExchangeSettings loaded = new ExchangeSettings(holder.SettingsKey);
+            Assert.Equal("Z000000000001", loaded.WMZPurse.ToString());
+            Assert.Null(loaded.WMRPurse);
+        }
+
+        [Fact]
+        public void CommonTabChangesThePasswordOfProfileAndKey()
+        {
+            SettingsKeyHolder holder;
+            ExchangeSettings settings = TestProfile.Create("old", out holder);
+            KeySafe.SaveKey(new WebMoney.SignerFX.KeeperKey(new byte[66], new byte[66]), holder, TestProfile.Password("old"));
+            settings.IsClassicKeyExist = true;
+            using (SettingsForm form = new SettingsForm(holder, settings, 0))
+            {
+                Action<Form> answer = dialog =>
+                {
+                    FormDriver.SetText(dialog, "opTextBox", "bad");
+                    FormDriver.EnterPassword(dialog, "new");
+                };
+                Assert.Single(FormDriver.Click(form, "cPasswButton_Click", answer));
+                answer = dialog =>
+                {
+                    FormDriver.SetText(dialog, "opTextBox", "old");
+                    FormDriver.EnterPassword(dialog, "new");
+                };
+                Assert.Empty(FormDriver.Click(form, "cPasswButton_Click", answer));
+            }
+            Assert.Throws<CryptographicException>(() => new SettingsKeyHolder(TestProfile.Password("old")));
+            new SettingsKeyHolder(TestProfile.Password("new"));
+            KeySafe.LoadKey(holder, TestProfile.Password("new"));
         }
     }
 }

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Numerics;
 using System.Security.Cryptography;
 using System.Text;
+using System.Windows.Forms;
 using Exchanger.Accessors;
 using Exchanger.Global;
+using Exchanger.Properties;
 using Exchanger.Security;
 using Org.BouncyCastle.Crypto.Digests;
 using Org.BouncyCastle.Crypto.Generators;
@@ -92,23 +96,50 @@ namespace Exchanger.Tests
         }
 
         [Fact]
-        public void RequestsAreSignedWithTheInstalledKeyOrTheToken()
+        public void ClassicTabInstallsTheKeyFileAndRequestsAreSignedWithIt()
         {
             SettingsKeyHolder holder;
             ExchangeSettings settings = TestProfile.Create("pass", out holder);
-            KeySafe.SaveKey(NewKey(), holder, TestProfile.Password("pass"));
-            holder.CreateSession(TestProfile.Password("pass"));
-            settings.IsClassicKeyExist = true;
-            settings.Save();
-
+            string path = Path.Combine(Path.GetTempPath(), "classic.kwm");
+            File.WriteAllBytes(path, Encryptor.Encrypt(NewKey(), ulong.Parse(TestProfile.WMID), TestProfile.Password("key pass"), false));
+            Queue<string> passwords = new Queue<string>(new[] { "bad", "key pass", "pass" });
+            using (SettingsForm form = new SettingsForm(holder, settings, 1))
+            {
+                Action<Form> answer = dialog =>
+                {
+                    if (dialog is IdPasswordForm || dialog is InputPasswordForm)
+                    {
+                        FormDriver.EnterPassword(dialog, passwords.Dequeue());
+                        return;
+                    }
+                    OpenFileDialog fileDialog = FormDriver.Field<OpenFileDialog>(form, "mOpenFileDialog");
+                    FormDriver.SetText(fileDialog, "fileNameComboBox", path);
+                    FormDriver.Field<Button>(fileDialog, "openSaveButton").PerformClick();
+                };
+                Assert.Equal(new[] { Resources.WrongPasswordOrWMID }, FormDriver.Click(form, "saveClassicButton_Click", answer));
+                Assert.Empty(FormDriver.Click(form, "saveClassicButton_Click", answer));
+            }
+            File.Delete(path);
+            Assert.True(new ExchangeSettings(holder.SettingsKey).IsClassicKeyExist);
             AssertSigned(TestProfile.WMID + "12-1", new Initializer(holder, settings).GetSign(settings.OwnerWmId, 12, -1));
+        }
 
-            settings.UseToken = true;
-            Assert.Equal(new TokenSigner(TestProfile.WMID).Sign("x"), new Initializer(holder, settings).GetSign("x"));
+        [Fact]
+        public void ClassicTabTurnsTokenOnAndClearRemovesTheKey()
+        {
+            SettingsKeyHolder holder;
+            ExchangeSettings settings = TestProfile.Create("pass", out holder);
+            using (SettingsForm form = new SettingsForm(holder, settings, 1))
+            {
+                Assert.Equal(new[] { Resources.WrongPassword }, FormDriver.Click(form, "eTokenButton_Click", dialog => FormDriver.EnterPassword(dialog, "bad")));
+                Assert.False(settings.UseToken);
+                Assert.Empty(FormDriver.Click(form, "eTokenButton_Click", dialog => FormDriver.EnterPassword(dialog, "pass")));
+                Assert.True(new ExchangeSettings(holder.SettingsKey).UseToken);
+                Assert.Equal(new TokenSigner(TestProfile.WMID).Sign("x"), new Initializer(holder, settings).GetSign("x"));
 
-            KeySafe.ClearKey(holder);
-            settings.UseToken = false;
-            Assert.ThrowsAny<Exception>(() => new Initializer(holder, settings).GetSign("x"));
+                FormDriver.Invoke(form, "clearClassicButton_Click");
+            }
+            Assert.False(new ExchangeSettings(holder.SettingsKey).IsClassicKeyExist);
         }
     }
 }
