@@ -463,7 +463,7 @@ namespace Exchanger
         /// </summary>
         private void sTextBox_Validated( object sender , EventArgs e )
         {
-            this._isRTextBoxValid = true;
+            this._isSTextBoxValid = true;
 
             this.mErrorProvider.SetError( this.sTextBox , null );
 
@@ -500,7 +500,7 @@ namespace Exchanger
         /// </summary>
         private void rTextBox_Validated( object sender , EventArgs e )
         {
-            this._isSTextBoxValid = true;
+            this._isRTextBoxValid = true;
 
             this.mErrorProvider.SetError( this.rTextBox , null );
 

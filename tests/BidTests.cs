@@ -158,6 +158,12 @@ namespace Exchanger.Tests
                 Assert.Equal(DialogResult.None, form.DialogResult);
 
                 FormDriver.SetText(form, "sTextBox", "2");
+                FormDriver.SetText(form, "rTextBox", "5");
+                FormDriver.Click(form, "buyButton_Click");
+                Assert.Equal(Resources.BigAmount, FormDriver.Field<ErrorProvider>(form, "mErrorProvider").GetError(FormDriver.Field<Control>(form, "rTextBox")));
+                Assert.Equal(DialogResult.None, form.DialogResult);
+
+                FormDriver.SetText(form, "rTextBox", "3");
                 Assert.Empty(FormDriver.Click(form, "buyButton_Click"));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
