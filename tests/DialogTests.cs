@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Exchanger.Global;
@@ -21,11 +20,6 @@ namespace Exchanger.Tests
         {
             Thread.CurrentThread.CurrentCulture = _culture;
             Thread.CurrentThread.CurrentUICulture = _uiCulture;
-        }
-
-        private static void ClickOk(Form form)
-        {
-            form.GetType().GetMethod("okButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         [Fact]
@@ -54,7 +48,7 @@ namespace Exchanger.Tests
             {
                 form.Controls["pTextBox"].Text = "one";
                 form.Controls["rTextBox"].Text = "two";
-                ClickOk(form);
+                FormDriver.Invoke(form, "okButton_Click");
                 Assert.Equal(DialogResult.None, form.DialogResult);
                 Assert.Null(form.Password);
             }
@@ -65,7 +59,7 @@ namespace Exchanger.Tests
         {
             using (InputPasswordForm form = new InputPasswordForm())
             {
-                ClickOk(form);
+                FormDriver.Invoke(form, "okButton_Click");
                 Assert.Equal(DialogResult.None, form.DialogResult);
                 Assert.Null(form.Password);
             }

@@ -10,11 +10,6 @@ namespace Exchanger.Tests
 {
     public class HistoryTests
     {
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void BuyShowsInItsDirectionsHistoryOfTheDay()
         {
@@ -30,16 +25,11 @@ namespace Exchanger.Tests
             using (HistoryForm form = new HistoryForm())
             {
                 form.Show();
-                Find<ComboBox>(form, "sComboBox").SelectedIndex = (int)CType.WMG;
-                Find<ComboBox>(form, "rComboBox").SelectedIndex = (int)CType.WMY;
-                Find<Button>(form, "goButton").PerformClick();
+                FormDriver.Field<ComboBox>(form, "sComboBox").SelectedIndex = (int)CType.WMG;
+                FormDriver.Field<ComboBox>(form, "rComboBox").SelectedIndex = (int)CType.WMY;
+                Assert.Empty(FormDriver.Click(form, "goButton_Click"));
 
-                DataGridView grid = Find<DataGridView>(form, "mDataGridView");
-                for (DateTime end = DateTime.Now.AddSeconds(10); grid.Rows.Count == 0 && DateTime.Now < end;)
-                {
-                    Application.DoEvents();
-                }
-
+                DataGridView grid = FormDriver.Field<DataGridView>(form, "mDataGridView");
                 // Hour, average, minimum and maximum rate (WMY per WMG), count, amount (WMG).
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal(hour + " 2 2 2 1 2", string.Join(" ", grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));

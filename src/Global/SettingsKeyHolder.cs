@@ -125,12 +125,15 @@ namespace Exchanger.Global
             if (password == null) throw new ArgumentNullException("password");
             byte[] passwordBytes = Crypto.SecureStringToByteArray(password);
             byte[] systemPassword = Crypto.GetSystemPassword();
-            byte[] result = new byte[passwordBytes.Length + systemPassword.Length];
-            Buffer.BlockCopy(passwordBytes, 0, result, 0, passwordBytes.Length);
-            Buffer.BlockCopy(systemPassword, 0, result, passwordBytes.Length, systemPassword.Length);
-            Array.Clear(passwordBytes, 0, passwordBytes.Length);
-            Array.Clear(systemPassword, 0, systemPassword.Length);
-            return result;
+            try
+            {
+                return KeySafe.Combine(passwordBytes, systemPassword);
+            }
+            finally
+            {
+                Array.Clear(passwordBytes, 0, passwordBytes.Length);
+                Array.Clear(systemPassword, 0, systemPassword.Length);
+            }
         }
     }
 }

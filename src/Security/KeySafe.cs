@@ -252,7 +252,7 @@ static class KeySafe
     /// <summary>
     /// Concatenates first, then second. For example, 3 bytes and 2 bytes give 5 bytes.
     /// </summary>
-    private static byte[] Combine(byte[] first, byte[] second)
+    internal static byte[] Combine(byte[] first, byte[] second)
     {
         byte[] result = new byte[first.Length + second.Length];
         Array.Copy(first, 0, result, 0, first.Length);
