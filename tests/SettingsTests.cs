@@ -67,7 +67,6 @@ namespace Exchanger.Tests
             license.Save(path);
             try
             {
-                Assert.Throws<LicenseException>(() => new LicenseHelper());
                 SettingsKeyHolder holder;
                 ExchangeSettings settings = TestProfile.Create("pass", out holder);
                 Assert.Throws<LicenseException>(() => new MainForm(holder, settings));

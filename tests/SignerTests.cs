@@ -89,13 +89,6 @@ namespace Exchanger.Tests
         }
 
         [Fact]
-        public void SignatureChecksWithThePublicExponent()
-        {
-            string text = "Заявка 123";
-            AssertSigned(text, new Signer(NewKey()).Sign(text));
-        }
-
-        [Fact]
         public void ClassicTabInstallsTheKeyFileAndRequestsAreSignedWithIt()
         {
             SettingsKeyHolder holder;

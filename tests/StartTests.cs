@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -32,7 +33,7 @@ namespace Exchanger.Tests
             File.Delete(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "License.lic"));
             MethodInfo main = typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
 
-            Assert.Single(FormDriver.Run(() => main.Invoke(null, null)));
+            Assert.Equal(new LicenseException(typeof(LicenseHelper)).Message, Assert.Single(FormDriver.Run(() => main.Invoke(null, null))));
             Assert.False(File.Exists(TestProfile.SettingsPath));
         }
 
