@@ -13,20 +13,10 @@ namespace WebMoney.Cryptography
 		/// The number of significant words: the index of the highest non-zero word plus one, 0 for
 		/// zero. For example, { 5, 7, 0 } gives 2.
 		/// </summary>
-		public static int Significance(UInt32[] value)
+		public static int Significance<T>(T[] value) where T : struct, IEquatable<T>
 		{
 			int length = value.Length;
-			while (length > 0 && 0 == value[length - 1])
-			{
-				length--;
-			}
-			return length;
-		}
-
-		private static int Significance(UInt16[] value)
-		{
-			int length = value.Length;
-			while (length > 0 && 0 == value[length - 1])
+			while (length > 0 && value[length - 1].Equals(default(T)))
 			{
 				length--;
 			}
@@ -78,12 +68,7 @@ namespace WebMoney.Cryptography
 		/// <summary>
 		/// Drops the zero words above the highest significant one; zero keeps one word.
 		/// </summary>
-		public static void Normalize(ref UInt32[] value)
-		{
-			Array.Resize(ref value, Math.Max(1, Significance(value)));
-		}
-
-		public static void Normalize(ref UInt16[] value)
+		public static void Normalize<T>(ref T[] value) where T : struct, IEquatable<T>
 		{
 			Array.Resize(ref value, Math.Max(1, Significance(value)));
 		}
