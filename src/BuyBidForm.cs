@@ -369,8 +369,8 @@ namespace Exchanger
                 {
                     if ( DialogResult.OK == MessageBox.Show( this , Resources.SKeys , Resources.Msg , MessageBoxButtons.OKCancel , MessageBoxIcon.Exclamation ) )
                     {
-                        SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 1 );
-                        f.ShowDialog( this );
+                        using ( SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 1 ) )
+                            f.ShowDialog( this );
                     }
                     return;
                 }
@@ -381,8 +381,8 @@ namespace Exchanger
                 {
                     if ( DialogResult.OK == MessageBox.Show( this , Resources.SKeys , Resources.Msg , MessageBoxButtons.OKCancel , MessageBoxIcon.Exclamation ) )
                     {
-                        SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 2 );
-                        f.ShowDialog( this );
+                        using ( SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 2 ) )
+                            f.ShowDialog( this );
                     }
                     return;
                 }
@@ -399,8 +399,8 @@ namespace Exchanger
             {
                 if ( DialogResult.OK == MessageBox.Show( this , Resources.SPurses , Resources.Msg , MessageBoxButtons.OKCancel , MessageBoxIcon.Exclamation ) )
                 {
-                    SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 3 );
-                    f.ShowDialog( this );
+                    using ( SettingsForm f = new SettingsForm( this._securitySettings , this._exchangeSettings , 3 ) )
+                        f.ShowDialog( this );
                 }
                 return;
             }
@@ -417,9 +417,9 @@ namespace Exchanger
 
         private Purse? getPurse( string value )
         {
-            // Enum.Parse is case-sensitive here. It throws ArgumentException if the text names no
-            // CType value.
-            return this._exchangeSettings.GetPurseByCType( ( CType )Enum.Parse( typeof( CType ) , value ) );
+            // Enum.Parse ignores case here, as for the commission. It throws ArgumentException if
+            // the text names no CType value.
+            return this._exchangeSettings.GetPurseByCType( ( CType )Enum.Parse( typeof( CType ) , value , true ) );
         }
 
         /// <summary>

@@ -46,9 +46,8 @@ namespace Exchanger
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			ValidateChildren(ValidationConstraints.Enabled);
-			// An empty new password is accepted here as long as both boxes match; only the old
-			// password is required to be non-empty.
-			if ((pTextBox.Text != rTextBox.Text) || string.IsNullOrEmpty(opTextBox.Text))
+			// Both boxes must match, and neither the old nor the new password may be empty.
+			if ((pTextBox.Text != rTextBox.Text) || string.IsNullOrEmpty(opTextBox.Text) || string.IsNullOrEmpty(pTextBox.Text))
 				return;
 			// Both secure strings are filled and made read-only before DialogResult is set, so a
 			// caller that sees OK can read both properties.

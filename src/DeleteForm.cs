@@ -156,8 +156,8 @@ namespace Exchanger
 					{
 						if (DialogResult.OK == MessageBox.Show(this, Resources.SKeys, Resources.Msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation))
 						{
-							SettingsForm settingsForm = new SettingsForm(_securitySettings, _exchangeSettings, 1);
-							settingsForm.ShowDialog(this);
+							using (SettingsForm settingsForm = new SettingsForm(_securitySettings, _exchangeSettings, 1))
+								settingsForm.ShowDialog(this);
 						}
 						return;
 					}
@@ -169,8 +169,8 @@ namespace Exchanger
 					{
 						if (DialogResult.OK == MessageBox.Show(this, Resources.SKeys, Resources.Msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation))
 						{
-							SettingsForm settingsForm = new SettingsForm(_securitySettings, _exchangeSettings, 2);
-							settingsForm.ShowDialog(this);
+							using (SettingsForm settingsForm = new SettingsForm(_securitySettings, _exchangeSettings, 2))
+								settingsForm.ShowDialog(this);
 						}
 						return;
 					}

@@ -736,7 +736,9 @@ namespace Exchanger
             }
 
 
-            List<MessageItem> messages = e.Result as List<MessageItem>;
+            // Result must not be read when Error is set, because BackgroundWorker would rethrow
+            // the error.
+            List<MessageItem> messages = e.Error == null ? e.Result as List<MessageItem> : null;
 
             if(messages != null)
             {
@@ -843,7 +845,9 @@ namespace Exchanger
                 }
             }
 
-            List<MessageItem> messages = e.Result as List<MessageItem>;
+            // Result must not be read when Error is set, because BackgroundWorker would rethrow
+            // the error.
+            List<MessageItem> messages = e.Error == null ? e.Result as List<MessageItem> : null;
 
             if(messages != null)
             {

@@ -25,7 +25,7 @@ namespace Exchanger
         /// control. A disabled box keeps whatever flag it last had, so goButton_Click checks each
         /// flag only for the fields that apply.
         /// </summary>
-        private readonly Int32? _number;
+        private Int32? _number;
         private Boolean _isSTextBoxValid;
         private Boolean _isRTextBoxValid;
         private Boolean _isOrTextBoxValid;
@@ -151,8 +151,8 @@ namespace Exchanger
                             Properties.Resources.Msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning)
                         )
                         {
-                            var sf = new SettingsForm(_securitySettings, _exchangeSettings, 1);
-                            sf.ShowDialog(this);
+                            using (var sf = new SettingsForm(_securitySettings, _exchangeSettings, 1))
+                                sf.ShowDialog(this);
                         }
                         return;
                     }
@@ -165,8 +165,8 @@ namespace Exchanger
                             Properties.Resources.Msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning)
                         )
                         {
-                            var sf = new SettingsForm(_securitySettings, _exchangeSettings, 2);
-                            sf.ShowDialog(this);
+                            using (var sf = new SettingsForm(_securitySettings, _exchangeSettings, 2))
+                                sf.ShowDialog(this);
                         }
                         return;
                     }
@@ -187,8 +187,8 @@ namespace Exchanger
                     Properties.Resources.Msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning)
                 )
                 {
-                    var sf = new SettingsForm(_securitySettings, _exchangeSettings, 3);
-                    sf.ShowDialog(this);
+                    using (var sf = new SettingsForm(_securitySettings, _exchangeSettings, 3))
+                        sf.ShowDialog(this);
                 }
                 return;
             }
@@ -208,8 +208,9 @@ namespace Exchanger
 
         /// <summary>
         /// Runs on a worker thread, so it touches no controls. A null number places a new bid and
-        /// takes the number the accessor returns. Otherwise only the rate of the existing bid
-        /// changes, so the purses are ignored.
+        /// takes the number the accessor returns; the form keeps it, so pressing the button again
+        /// after a later failure changes that bid instead of placing another. Otherwise only the
+        /// rate of the existing bid changes, so the purses are ignored.
         /// </summary>
         private void mBackgroundWorker_DoWork(Object sender, DoWorkEventArgs e)
         {
@@ -221,6 +222,7 @@ namespace Exchanger
             {
                 var ncaccess = new NewBidAccessor(_securitySettings, _exchangeSettings);
                 bidNumber = ncaccess.Do((Purse)objects[0], (Purse)objects[1], (AmountType)objects[2], (AmountType)objects[3]);
+                _number = bidNumber;
             } else
             {
                 // The same s / r rate the dialog shows in drTextBox. For example, 100 / 50 = 2.
@@ -277,8 +279,8 @@ namespace Exchanger
 
         /// <summary>
         /// This inverts the amount-to-rate conversion in the constructor: s / (mr - mdvr) - s / mr.
-        /// For example, with s = 100, mr = 50 and mdvr = 10, it gives 2.5 - 2 = 0.5. If mdvr equals
-        /// mr, the division is by zero and throws.
+        /// For example, with s = 100, mr = 50 and mdvr = 10, it gives 2.5 - 2 = 0.5. The mdvr check
+        /// keeps mdvr below mr, so the divisor is positive.
         /// </summary>
         private RateType getDeviation()
         {
@@ -705,9 +707,9 @@ namespace Exchanger
             try
                 {
                 var mdvr = AmountType.Parse(mdvrTextBox.Text);
-                // The deviation amount must be positive. getDeviation still divides by mr - mdvr,
-                // which must also not be zero.
-                if ((Decimal)mdvr <= 0) throw new ArgumentOutOfRangeException();
+                // The deviation amount must be positive and below the minimal amount, because
+                // getDeviation divides by mr - mdvr.
+                if ((Decimal)mdvr <= 0 || (Decimal)mdvr >= (Decimal)AmountType.Parse(mrTextBox.Text)) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {

@@ -180,11 +180,17 @@ public class SettingsForm : Form
 
         private void classicModeRadioButton_CheckedChanged(object sender, EventArgs e)
         {
-            _isChanged = true;
+            if (_isInit)
+            {
+                _isChanged = true;
+            }
         }
         private void lightModeRadioButton_CheckedChanged(object sender, EventArgs e)
         {
-            _isChanged = true;
+            if (_isInit)
+            {
+                _isChanged = true;
+            }
         }
 
         /// <summary>
@@ -700,7 +706,7 @@ public class SettingsForm : Form
         private struct NMHDR
         {
             public IntPtr hwndFrom;
-            public int idFrom;
+            public IntPtr idFrom;
             public Messages code;
         }
 

@@ -56,6 +56,7 @@ namespace Exchanger.Tests
             MyQueriesAccessor.Refresh(_holder, _settings);
             Assert.True(MyQueriesAccessor.IsExist(id));
             Assert.Equal(exchType.Id, Mine(id).ExchTypeId);
+            Assert.Single(System.Net.ServicePointManager.ServerCertificateValidationCallback.GetInvocationList());
         }
 
         [Fact]
@@ -77,8 +78,34 @@ namespace Exchanger.Tests
         [Fact]
         public void NewBidErrorsAreShown()
         {
+            MyQueriesAccessor.Refresh(_holder, _settings);
+            int before = MyQueriesAccessor.Queries.Length;
+            using (SellBidForm form = Shown(new SellBidForm(_holder, _settings, 0, 1)))
+            using (OwnBidsOutage outage = new OwnBidsOutage())
+            {
+                FormDriver.SetText(form, "sTextBox", "2");
+                FormDriver.SetText(form, "rTextBox", "3");
+                Assert.Single(FormDriver.Click(form, "goButton_Click"));
+                outage.Fail = false;
+                Assert.Empty(FormDriver.Click(form, "goButton_Click"));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(before + 1, MyQueriesAccessor.Queries.Length);
+            Assert.NotNull(_settings.QueriesInfoAccessor.GetQuery(MyQueriesAccessor.Queries.Max(query => query.Id)));
+
             using (SellBidForm form = Shown(new SellBidForm(_holder, _settings, 0, 1)))
             {
+                FormDriver.SetText(form, "sTextBox", "2");
+                FormDriver.SetText(form, "rTextBox", "3");
+                FormDriver.Field<CheckBox>(form, "changeCourseCheckBox").Checked = true;
+                FormDriver.SetText(form, "mrTextBox", "3");
+                FormDriver.SetText(form, "mdvrTextBox", "3");
+                FormDriver.SetText(form, "ignoreTextBox", "1");
+                Assert.Empty(FormDriver.Click(form, "goButton_Click"));
+                Assert.Equal(Resources.WrongAmount, FormDriver.Field<ErrorProvider>(form, "mErrorProvider").GetError(FormDriver.Field<Control>(form, "mdvrTextBox")));
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                FormDriver.Field<CheckBox>(form, "changeCourseCheckBox").Checked = false;
+
                 FormDriver.SetText(form, "sTextBox", "0");
                 FormDriver.SetText(form, "rTextBox", "3");
                 FormDriver.Click(form, "goButton_Click");
@@ -164,6 +191,8 @@ namespace Exchanger.Tests
                 Assert.Equal(DialogResult.None, form.DialogResult);
 
                 FormDriver.SetText(form, "rTextBox", "3");
+                // Typed into the currency box's own text box, as a user types it.
+                FormDriver.SetText(FormDriver.Field<ComboBox>(form, "rComboBox"), "textbox_ctrl", "wme");
                 Assert.Empty(FormDriver.Click(form, "buyButton_Click"));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }

@@ -81,6 +81,16 @@ namespace Exchanger.Tests
         {
             SettingsKeyHolder holder;
             ExchangeSettings settings = TestProfile.Create("pass", out holder);
+            settings.Mode = ExchangeSettings.AuthenticationMode.Light;
+            settings.Save();
+            using (SettingsForm form = new SettingsForm(holder, settings, 3))
+            {
+                form.Show();
+                FormDriver.Click(form, "okButton_Click");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(ExchangeSettings.AuthenticationMode.Light, new ExchangeSettings(holder.SettingsKey).Mode);
+
             using (SettingsForm form = new SettingsForm(holder, settings, 3))
             {
                 form.Show();
@@ -109,6 +119,12 @@ namespace Exchanger.Tests
             ExchangeSettings settings = TestProfile.Create("old", out holder);
             KeySafe.SaveKey(new WebMoney.SignerFX.KeeperKey(new byte[66], new byte[66]), holder, TestProfile.Password("old"));
             settings.IsClassicKeyExist = true;
+            using (ChangePasswordForm dialog = new ChangePasswordForm())
+            {
+                FormDriver.SetText(dialog, "opTextBox", "old");
+                FormDriver.Invoke(dialog, "okButton_Click");
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+            }
             using (SettingsForm form = new SettingsForm(holder, settings, 0))
             {
                 Action<Form> answer = dialog =>

@@ -133,6 +133,9 @@ namespace Exchanger.Tests
                 FormDriver.Invoke(form, "clearClassicButton_Click");
             }
             Assert.False(new ExchangeSettings(holder.SettingsKey).IsClassicKeyExist);
+            holder.ClearSession();
+            Assert.Throws<FileNotFoundException>(() => Storage.LoadDataFromStorage(holder.UId));
+            Assert.Throws<FileNotFoundException>(() => Storage.LoadDataFromStorage(holder.UId + "_TEMP"));
         }
     }
 }

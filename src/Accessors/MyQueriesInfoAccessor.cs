@@ -176,9 +176,8 @@ namespace Exchanger.Accessors
         /// <param name="queryInfo">Информация о заявке.</param>
         public void Set(MyQueryInfo queryInfo)
         {
-            // Locks the list itself, not the shared static object, so this does not block or wait
-            // for the other methods.
-            lock (_queriesInfo)
+            // Takes the same lock as the other methods, so no one reads the list while it changes.
+            lock (point)
             {
                 while (remove(queryInfo.Id)) ;
                 _queriesInfo.Add(queryInfo);

@@ -49,8 +49,10 @@ namespace Exchanger.HTTP
 				LicenseHelper h = new LicenseHelper();
 				if (-1 == clientCertificate.SubjectName.Name.IndexOf(h.WmId)) throw new LicenseException(typeof(MainForm));
 			}
-			// The callback is added to the process-wide handler on every construction. It then
-			// applies to all HTTPS connections in the process.
+			// The callback is set on the process-wide handler once, however many instances are
+			// built: the earlier copy is removed first. It applies to all HTTPS connections in the
+			// process.
+			ServicePointManager.ServerCertificateValidationCallback -= remoteCertificateValidationCallback;
 			ServicePointManager.ServerCertificateValidationCallback += remoteCertificateValidationCallback;
 		}
 
@@ -114,6 +116,7 @@ namespace Exchanger.HTTP
 			}
 
 			HttpWebResponse  response = null;
+			Uri responseUri = null;
 			Stream responseStream = null;
 			MemoryStream memoryStream = null;
 			byte[] buffer;
@@ -121,6 +124,9 @@ namespace Exchanger.HTTP
 			try
 			{
 				response = (HttpWebResponse)request.GetResponse();
+				// ResponseUri follows redirects, so it can differ from the requested uri. It is read
+				// here, because a closed response no longer gives it.
+				responseUri = response.ResponseUri;
 				responseStream = response.GetResponseStream();
 				memoryStream = new MemoryStream();
 				byte[] bytesInStream = new byte[1024];
@@ -145,8 +151,7 @@ namespace Exchanger.HTTP
 			String html = Encoding.GetEncoding(1251).GetString(buffer);
 			if (false == isWindows1251(html)) html = Encoding.UTF8.GetString(buffer);
 
-			// ResponseUri follows redirects, so it can differ from the requested uri.
-			return new ResponseDetails(response.ResponseUri, html);
+			return new ResponseDetails(responseUri, html);
 		}
 
 		/// <summary>

@@ -164,11 +164,10 @@ namespace Exchanger.Security
             if (String.IsNullOrEmpty(name)) { throw new ArgumentNullException("name"); }
 
             IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForDomain();
-            // The entry is not removed: only its first four bytes are overwritten with a zero
-            // Int32, so a later load reads a salt length of 0.
-            using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(new IsolatedStorageFileStream(name, System.IO.FileMode.OpenOrCreate, storage)))
+            // A name that was never saved, or is already removed, is left as it is.
+            if (storage.FileExists(name))
             {
-                writer.Write(0);
+                storage.DeleteFile(name);
             }
         }
 
