@@ -288,7 +288,7 @@ namespace Exchanger
             }
 
             // With a rate of 2, an amount of 30 gives 15.
-            decimal r = ( decimal )s / this._rate;
+            decimal r = s / this._rate;
 
             this.cmTextBox.Text = CalculateCommission.Calculate( s , ( CType )Enum.Parse( typeof( CType ) , this.sComboBox.Text , true ) ).ToString( );
 
@@ -319,7 +319,7 @@ namespace Exchanger
             }
 
             // With a rate of 2, an amount of 15 gives 30.
-            decimal s = ( decimal )r * this._rate;
+            decimal s = r * this._rate;
 
             this.sTextBox.Text = ( ( AmountType )s ).ToString( );
             // An s of 100 gives 100.8 here.
@@ -473,7 +473,7 @@ namespace Exchanger
             {
                 s = AmountType.Parse( this.sTextBox.Text );
 
-                if ( ( decimal )s <= 0 )
+                if ( s <= 0 )
                     throw new ArgumentOutOfRangeException( );
             }
             catch ( Exception )
@@ -483,7 +483,7 @@ namespace Exchanger
                 return;
             }
 
-            if ( ( decimal )s > ( decimal )this._s )
+            if ( s > this._s )
             {
                 this._isSTextBoxValid = false;
                 this.mErrorProvider.SetError( this.sTextBox , Resources.BigAmount );
@@ -510,7 +510,7 @@ namespace Exchanger
             {
                 r = AmountType.Parse( this.rTextBox.Text );
 
-                if ( ( decimal )r <= 0 )
+                if ( r <= 0 )
                     throw new ArgumentOutOfRangeException( );
             }
             catch ( Exception )
@@ -520,7 +520,7 @@ namespace Exchanger
                 return;
             }
 
-            if ( ( decimal )r > ( decimal )this._r )
+            if ( r > this._r )
             {
                 this._isRTextBoxValid = false;
                 this.mErrorProvider.SetError( this.rTextBox , Resources.BigAmount );

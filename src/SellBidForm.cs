@@ -78,17 +78,17 @@ namespace Exchanger
                     changeCourseCheckBox.Checked = true;
                     // The stored Rate is s / r, so r is rebuilt as s / Rate. For example, s = 100
                     // and Rate = 2 give r = 50.
-                    rTextBox.Text = ((AmountType)((Decimal)s / (Decimal)query.Rate)).ToString();
+                    rTextBox.Text = ((AmountType)(s / query.Rate)).ToString();
                     setRate();
-                    mrTextBox.Text = ((AmountType)((Decimal)s / (Decimal)query.AutomatRate)).ToString();
+                    mrTextBox.Text = ((AmountType)(s / query.AutomatRate)).ToString();
                     mSetRate();
                     // The deviation is stored as a rate but edited as an amount. The amount at
                     // (AutomatRate + deviation) is subtracted from the amount at AutomatRate. For
                     // example, with s = 100, AutomatRate = 2 and deviation = 0.5, the rate 2.5
                     // gives 40 against 50, so the box shows 10. getDeviation reverses this.
-                    var tmpRate = (RateType)((Decimal)query.AutomatRate + (Decimal)query.AutomatDeviation);
-                    var tmpAmount = (AmountType)((Decimal)s / (Decimal)tmpRate);
-                    var deviationRate = (AmountType)((Decimal)s / (Decimal)query.AutomatRate - (Decimal)tmpAmount);
+                    var tmpRate = (RateType)(query.AutomatRate + query.AutomatDeviation);
+                    var tmpAmount = (AmountType)(s / tmpRate);
+                    var deviationRate = (AmountType)(s / query.AutomatRate - tmpAmount);
                     if (query.SetTotal)
                     {
                         totalCheckBox.Checked = true;
@@ -100,7 +100,7 @@ namespace Exchanger
                 }
                 // The opposite amount is restored last. Setting rTextBox above copies r into
                 // orTextBox, and this line overwrites that copy with the stored opposite rate.
-                orTextBox.Text = ((AmountType)((Decimal)s / (Decimal)query.OppositeRate)).ToString();
+                orTextBox.Text = ((AmountType)(s / query.OppositeRate)).ToString();
                 oSetRate();
             }
         }
@@ -285,8 +285,8 @@ namespace Exchanger
         private RateType getDeviation()
         {
             var rate = (RateType)(AmountType.Parse(sTextBox.Text) / AmountType.Parse(mrTextBox.Text));
-            var tmpRate = (RateType)((Decimal)AmountType.Parse(sTextBox.Text) / ((Decimal)AmountType.Parse(mrTextBox.Text) - (Decimal)AmountType.Parse(mdvrTextBox.Text)));
-            return (RateType)((Decimal)tmpRate - (Decimal)rate);
+            var tmpRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
+            return (RateType)(tmpRate - rate);
         }
 
         /// <summary>
@@ -468,9 +468,9 @@ namespace Exchanger
             try
                 {
                 var rate = (RateType)(AmountType.Parse(sTextBox.Text) / AmountType.Parse(mrTextBox.Text));
-                var tmpRate = (RateType)((Decimal)AmountType.Parse(sTextBox.Text) / ((Decimal)AmountType.Parse(mrTextBox.Text) - (Decimal)AmountType.Parse(mdvrTextBox.Text)));
-                mdvdrTextBox.Text = ((RateType)((Decimal)tmpRate - (Decimal)rate)).ToString();
-                mdvirTextBox.Text = ((RateType)((Decimal)rate.Inverse - (Decimal)tmpRate.Inverse)).ToString();
+                var tmpRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
+                mdvdrTextBox.Text = ((RateType)(tmpRate - rate)).ToString();
+                mdvirTextBox.Text = ((RateType)(rate.Inverse - tmpRate.Inverse)).ToString();
                 } catch (Exception)
                 {
                 mdvdrTextBox.Text = String.Empty;
@@ -485,7 +485,7 @@ namespace Exchanger
             try
                 {
                 var s = AmountType.Parse(sTextBox.Text);
-                if ((Decimal)s <= 0) throw new ArgumentOutOfRangeException();
+                if (s <= 0) throw new ArgumentOutOfRangeException();
                 } catch (Exception)
                 {
                 _isSTextBoxValid = false;
@@ -516,7 +516,7 @@ namespace Exchanger
             if (!drTextBox.Focused) return;
             try
                 {
-                rTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) / (Decimal)RateType.Parse(drTextBox.Text))).ToString();
+                rTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) / RateType.Parse(drTextBox.Text))).ToString();
                 irTextBox.Text = RateType.Parse(drTextBox.Text).Inverse.ToString();
                 } catch (Exception)
                 {
@@ -531,7 +531,7 @@ namespace Exchanger
             try
                 {
                 // An inverse rate is r per unit of s, so r = s * rate.
-                rTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) * (Decimal)RateType.Parse(irTextBox.Text))).ToString();
+                rTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) * RateType.Parse(irTextBox.Text))).ToString();
                 drTextBox.Text = RateType.Parse(irTextBox.Text).Inverse.ToString();
                 } catch (Exception)
                 {
@@ -549,7 +549,7 @@ namespace Exchanger
             try
                 {
                 var r = AmountType.Parse(rTextBox.Text);
-                if ((Decimal)r <= 0) throw new ArgumentOutOfRangeException();
+                if (r <= 0) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {
@@ -573,7 +573,7 @@ namespace Exchanger
             if (!odrTextBox.Focused) return;
             try
                 {
-        orTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) / (Decimal)RateType.Parse(odrTextBox.Text))).ToString();
+        orTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) / RateType.Parse(odrTextBox.Text))).ToString();
                 oirTextBox.Text = RateType.Parse(odrTextBox.Text).Inverse.ToString();
                 }
                 catch (Exception)
@@ -588,7 +588,7 @@ namespace Exchanger
             if (!oirTextBox.Focused) return;
             try
                 {
-                orTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) * (Decimal)RateType.Parse(oirTextBox.Text))).ToString();
+                orTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) * RateType.Parse(oirTextBox.Text))).ToString();
                 odrTextBox.Text = RateType.Parse(oirTextBox.Text).Inverse.ToString();
                 }
                 catch (Exception)
@@ -605,7 +605,7 @@ namespace Exchanger
             try
                 {
                 AmountType or = AmountType.Parse(orTextBox.Text);
-                if ((Decimal)or <= 0) throw new ArgumentOutOfRangeException();
+                if (or <= 0) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {
@@ -632,7 +632,7 @@ namespace Exchanger
             if (!mdrTextBox.Focused) return;
             try
                 {
-            mrTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) / (Decimal)RateType.Parse(mdrTextBox.Text))).ToString();
+            mrTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) / RateType.Parse(mdrTextBox.Text))).ToString();
                 mirTextBox.Text = RateType.Parse(mdrTextBox.Text).Inverse.ToString();
                 }
                 catch (Exception)
@@ -647,7 +647,7 @@ namespace Exchanger
             if (!mirTextBox.Focused) return;
             try
                 {
-                mrTextBox.Text = ((AmountType)((Decimal)AmountType.Parse(sTextBox.Text) * (Decimal)RateType.Parse(mirTextBox.Text))).ToString();
+                mrTextBox.Text = ((AmountType)(AmountType.Parse(sTextBox.Text) * RateType.Parse(mirTextBox.Text))).ToString();
                 mdrTextBox.Text = RateType.Parse(mirTextBox.Text).Inverse.ToString();
                 }
                 catch (Exception)
@@ -669,7 +669,7 @@ namespace Exchanger
             try
                 {
                 var mr = AmountType.Parse(mrTextBox.Text);
-                if ((Decimal)mr <= 0) throw new ArgumentOutOfRangeException();
+                if (mr <= 0) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {
@@ -685,7 +685,7 @@ namespace Exchanger
             try
                 {
                 var ig = AmountType.Parse(ignoreTextBox.Text);
-                if ((Decimal)ig <= 0) throw new ArgumentOutOfRangeException();
+                if (ig <= 0) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {
@@ -709,7 +709,7 @@ namespace Exchanger
                 var mdvr = AmountType.Parse(mdvrTextBox.Text);
                 // The deviation amount must be positive and below the minimal amount, because
                 // getDeviation divides by mr - mdvr.
-                if ((Decimal)mdvr <= 0 || (Decimal)mdvr >= (Decimal)AmountType.Parse(mrTextBox.Text)) throw new ArgumentOutOfRangeException();
+                if (mdvr <= 0 || mdvr >= AmountType.Parse(mrTextBox.Text)) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {
@@ -725,7 +725,7 @@ namespace Exchanger
             try
                 {
                 var t = AmountType.Parse(totalTextBox.Text);
-                if ((Decimal)t <= 0) throw new ArgumentOutOfRangeException();
+                if (t <= 0) throw new ArgumentOutOfRangeException();
                 }
                 catch (Exception)
                 {

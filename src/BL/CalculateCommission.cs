@@ -28,13 +28,13 @@ namespace Exchanger.BL
 
             // E.g. 1000 WMZ gives fee 8 and result 1008; 10000 WMZ gives 80, capped to 50, so
             // 10050.
-            AmountType comm = (AmountType)((decimal)value * 0.008m);
-            if ((decimal)comm > (decimal)maxComm) { comm = maxComm; }
+            AmountType comm = (AmountType)(value * 0.008m);
+            if (comm > maxComm) { comm = maxComm; }
             // The minimum is applied after the cap, so tiny amounts such as 1 (fee 0.008) pay
             // 0.01.
-            if ((decimal)comm < 0.01m) { comm = (AmountType)0.01m; }
+            if (comm < 0.01m) { comm = (AmountType)0.01m; }
 
-            return (AmountType)((decimal)value + (decimal)comm);
+            return (AmountType)(value + comm);
         }
     }
 }

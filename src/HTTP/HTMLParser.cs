@@ -78,7 +78,7 @@ static class HTMLParser
         if (string.IsNullOrEmpty(node))
             throw new ArgumentNullException("node");
 
-        string prefix = string.Format((IFormatProvider)null, "{0}=", attributeName);
+        string prefix = string.Format(null, "{0}=", attributeName);
         // Finds the first "attribute=" anywhere in the tag, ignoring case. A space around '=' is
         // not matched.
         int start = node.ToLower().IndexOf(prefix.ToLower());

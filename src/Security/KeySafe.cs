@@ -246,7 +246,7 @@ static class KeySafe
     private static string GetTempStorageName(SettingsKeyHolder securitySettings)
     {
         // For example, UId "abc" gives the slot name "abc_TEMP".
-        return string.Format((IFormatProvider)null, "{0}{1}", securitySettings.UId, TEMP_STORAGE_NAME);
+        return string.Format(null, "{0}{1}", securitySettings.UId, TEMP_STORAGE_NAME);
     }
 
     /// <summary>
