@@ -718,8 +718,7 @@ namespace Exchanger
             }
 
             FloatBidsManager floatBidsManager = new FloatBidsManager(_securitySettings, _exchangeSettings);
-            List<MessageItem> messageItemsResult = floatBidsManager.Do();
-            e.Result = messageItemsResult;
+            e.Result = floatBidsManager.Do();
         }
 
         void fBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -829,8 +828,7 @@ namespace Exchanger
             }
 
             BuyOppositeManager buyOppositeManager = new BuyOppositeManager(_securitySettings, _exchangeSettings);
-            List<MessageItem> messageItems2 = buyOppositeManager.Do();
-            e.Result = messageItems2;
+            e.Result = buyOppositeManager.Do();
         }
 
         void oBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -115,8 +115,7 @@ namespace Exchanger
             var args = (object[])e.Argument;
             var id = (int)args[0];
             var newId = (int)args[1];
-            var wmI7 = new I7(new Accessors.Initializer(_securitySettings, _exchangeSettings));
-            wmI7.Send(id, newId);
+            new I7(new Accessors.Initializer(_securitySettings, _exchangeSettings)).Send(id, newId);
         }
 
         /// <summary>

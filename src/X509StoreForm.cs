@@ -158,9 +158,7 @@ class X509StoreForm : Form
         if (-1 == end)
             end = value.Length;
 
-        string name = value.Substring(start, end - start);
-
-        return name;
+        return value.Substring(start, end - start);
     }
 
     protected override void Dispose(bool disposing)

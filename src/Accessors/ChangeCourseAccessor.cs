@@ -23,12 +23,10 @@ namespace Exchanger.Accessors
             switch (_exchangeSettings.Mode)
             {
                 case ExchangeSettings.AuthenticationMode.Classic:
-                    Interfaces.I6 i6 = new Interfaces.I6(new Initializer(_securitySettings, _exchangeSettings));
-                    i6.Send(id, rate);
+                    new Interfaces.I6(new Initializer(_securitySettings, _exchangeSettings)).Send(id, rate);
                     break;
                 case ExchangeSettings.AuthenticationMode.Light:
-                    W6 w6 = new WebInterfaces.W6(_exchangeSettings);
-                    w6.Send(id, rate);
+                    new W6(_exchangeSettings).Send(id, rate);
                     break;
                 default:
                     throw new System.NotSupportedException("_exchangeSettings.Mode == " + _exchangeSettings.Mode);

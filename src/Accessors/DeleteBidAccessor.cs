@@ -23,12 +23,10 @@ namespace Exchanger.Accessors
             switch (_exchangeSettings.Mode)
             {
                 case ExchangeSettings.AuthenticationMode.Classic:
-                    Interfaces.I5 i5 = new Interfaces.I5(new Initializer(_securitySettings, _exchangeSettings));
-                    i5.Send(id);
+                    new Interfaces.I5(new Initializer(_securitySettings, _exchangeSettings)).Send(id);
                     break;
                 case ExchangeSettings.AuthenticationMode.Light:
-                    W5 w5 = new WebInterfaces.W5(_exchangeSettings);
-                    w5.Send(id);
+                    new W5(_exchangeSettings).Send(id);
                     break;
                 default:
                     // Any mode other than Classic or Light is rejected, not ignored.

@@ -47,9 +47,7 @@ namespace Exchanger.Accessors
 
 			if (_exchangeSettings.UseToken)
 			{
-				WmId wmId = _exchangeSettings.OwnerWmId;
-				TokenSigner tokenSigner = new TokenSigner(wmId.ToString());
-				return tokenSigner.Sign(ssb.ToString());
+				return new TokenSigner(_exchangeSettings.OwnerWmId.ToString()).Sign(ssb.ToString());
 			}
 			else
 			{
@@ -57,8 +55,7 @@ namespace Exchanger.Accessors
 				// takes no lock.
 				lock (point)
 				{
-					string sign = KeySafe.SignString(ssb.ToString(), _securitySettings);
-					return sign;
+					return KeySafe.SignString(ssb.ToString(), _securitySettings);
 				}
 			}
 		}

@@ -27,8 +27,7 @@ namespace Exchanger.Accessors
 				case ExchangeSettings.AuthenticationMode.Classic:
 
 					// Classic mode signs through Initializer with the stored key or token.
-					I8 i8 = new I8(new Initializer(_securitySettings, _exchangeSettings));
-					return i8.Send(inpurse, outpurse, inamount, outamount);
+					return new I8(new Initializer(_securitySettings, _exchangeSettings)).Send(inpurse, outpurse, inamount, outamount);
 
 				case ExchangeSettings.AuthenticationMode.Light:
 
@@ -38,8 +37,7 @@ namespace Exchanger.Accessors
 					ExchTypesAccessor.Refresh();
 					ExchType? exchType = ExchTypesAccessor.Get(inpurse.Type, outpurse.Type);
 
-					W8 wm8 = new W8(_exchangeSettings);
-					return wm8.Send(exchType.Value.Id, inpurse, outpurse, inamount, outamount);
+					return new W8(_exchangeSettings).Send(exchType.Value.Id, inpurse, outpurse, inamount, outamount);
 
 				default:
 					throw new NotSupportedException("_exchangeSettings.Mode == " + _exchangeSettings.Mode);

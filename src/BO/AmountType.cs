@@ -66,18 +66,14 @@ struct AmountType
     /// </summary>
     public static AmountType? TryParse(string value)
     {
-        AmountType result;
-
         try
         {
-            result = Parse(value);
+            return Parse(value);
         }
         catch (Exception)
         {
             return null;
         }
-
-        return result;
     }
 
     private readonly decimal _value;

@@ -26,8 +26,7 @@ namespace Exchanger.BO
 			// The type list is refreshed on each construction, before the currency pair is looked
 			// up.
 			ExchTypesAccessor.Refresh();
-			var et = ExchTypesAccessor.Get(iso1, iso2);
-			_exchTypeId = ((ExchType)et).Id;
+			_exchTypeId = ExchTypesAccessor.Get(iso1, iso2).Value.Id;
 			Id = Int32.Parse(values[0], NumberFormatInfo.InvariantInfo);
 			// A field with no space makes Substring(0, -1) throw ArgumentOutOfRangeException.
 			AmountIn = AmountType.Parse(values[1].Substring(0, values[1].IndexOf(" ")));

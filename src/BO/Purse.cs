@@ -51,8 +51,7 @@ namespace Exchanger.BO
         private static CType getType(string purseStr)
         {
             var letter = purseStr.Substring(0, 1)[0];
-            var type = letterToType(letter);
-            return type;
+            return letterToType(letter);
         }
 
         private static UInt64 getNumber(string purseStr)
@@ -64,8 +63,7 @@ namespace Exchanger.BO
             {
                 throw new ArgumentOutOfRangeException(purseStr);
             }
-            var res = UInt64.Parse(numberStr);
-            return res;
+            return UInt64.Parse(numberStr);
         }
 
         /// <summary>

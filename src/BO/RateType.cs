@@ -25,8 +25,7 @@ namespace Exchanger.BO
             get
             {
                 // Throws DivideByZeroException for a zero rate; e.g. 4 gives 0.25.
-                decimal inverse = 1m / this._value;
-                return new RateType(inverse);
+                return new RateType(1m / this._value);
             }
         }
 
@@ -85,8 +84,7 @@ namespace Exchanger.BO
             try
             {
                 // Any failure, null, empty, malformed or overflowing input alike, yields null.
-                RateType rt = Parse(value);
-                return rt;
+                return Parse(value);
             }
             catch (Exception) { return null; }
         }

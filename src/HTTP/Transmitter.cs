@@ -62,15 +62,12 @@ namespace Exchanger.HTTP
 		public static String Send(Uri uri, String question)
 		{
 			// заглушка, присохранении (временном) обратной совместимости
-			Transmitter t = new Transmitter(null, null);
-			return t.send(uri, question).HTML;
+			return new Transmitter(null, null).send(uri, question).HTML;
 		}
 
 		public ResponseDetails Send(Uri uri, POSTContainer question)
 		{
-			String s = null;
-			if (null != question) s = question.ToString();
-			return send(uri, s);
+			return send(uri, null != question ? question.ToString() : null);
 		}
 
 		public ResponseDetails send(Uri uri, String question)

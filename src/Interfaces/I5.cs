@@ -44,9 +44,7 @@ sealed class I5 : Base.I
     {
         get
         {
-            Uri value = new Uri(URI_CLASSIC);
-
-            return value;
+            return new Uri(URI_CLASSIC);
         }
     }
 }

@@ -22,8 +22,7 @@ namespace Exchanger.Interfaces
         {
             get
             {
-                Uri u = new Uri( URI_CLASSIC );
-                return u;
+                return new Uri( URI_CLASSIC );
             }
         }
 

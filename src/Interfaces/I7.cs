@@ -16,8 +16,7 @@ namespace Exchanger.Interfaces
 		{
 			get
 			{
-				Uri uri = new Uri(URI_CLASSIC);
-				return uri;
+				return new Uri(URI_CLASSIC);
 			}
 		}
 

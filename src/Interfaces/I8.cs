@@ -18,8 +18,7 @@ namespace Exchanger.Interfaces
 		{
 			get
 			{
-				Uri retval = new Uri(URI_CLASSIC);
-				return retval;
+				return new Uri(URI_CLASSIC);
 			}
 		}
 

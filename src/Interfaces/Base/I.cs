@@ -102,8 +102,7 @@ namespace Exchanger.Interfaces.Base
                 {
                     return null;
                 }
-                var list = root.SelectNodes(xPath);
-                return list;
+                return root.SelectNodes(xPath);
             }
 
             /// <summary>
