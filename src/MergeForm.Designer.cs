@@ -235,7 +235,7 @@ namespace Exchanger
             this.Name = "MergeForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.UnionForm_Load);
+            this.Load += new System.EventHandler(this.MergeForm_Load);
             this.mStatusStrip.ResumeLayout(false);
             this.mStatusStrip.PerformLayout();
             this.mPanel.ResumeLayout(false);

@@ -31,7 +31,7 @@ namespace Exchanger
             _s = s;
         }
 
-        private void UnionForm_Load(object sender, EventArgs e)
+        private void MergeForm_Load(object sender, EventArgs e)
         {
             setValues();
         }
@@ -114,8 +114,8 @@ namespace Exchanger
         {
             var args = (object[])e.Argument;
             var id = (int)args[0];
-            var newId = (int)args[1];
-            new I7(new Accessors.Initializer(_securitySettings, _exchangeSettings)).Send(id, newId);
+            var unionId = (int)args[1];
+            new I7(new Accessors.Initializer(_securitySettings, _exchangeSettings)).Send(id, unionId);
         }
 
         /// <summary>

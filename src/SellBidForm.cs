@@ -86,15 +86,15 @@ namespace Exchanger
                     // (AutomatRate + deviation) is subtracted from the amount at AutomatRate. For
                     // example, with s = 100, AutomatRate = 2 and deviation = 0.5, the rate 2.5
                     // gives 40 against 50, so the box shows 10. getDeviation reverses this.
-                    var tmpRate = (RateType)(query.AutomatRate + query.AutomatDeviation);
-                    var tmpAmount = (AmountType)(s / tmpRate);
-                    var deviationRate = (AmountType)(s / query.AutomatRate - tmpAmount);
+                    var deviatedRate = (RateType)(query.AutomatRate + query.AutomatDeviation);
+                    var deviatedAmount = (AmountType)(s / deviatedRate);
+                    var deviation = (AmountType)(s / query.AutomatRate - deviatedAmount);
                     if (query.SetTotal)
                     {
                         totalCheckBox.Checked = true;
                         totalTextBox.Text = query.TotalAmount.ToString();
                     }
-                    mdvrTextBox.Text = deviationRate.ToString();
+                    mdvrTextBox.Text = deviation.ToString();
                     mdvSetRate();
                     ignoreTextBox.Text = query.IgnoreAmount.ToString();
                 }
@@ -220,8 +220,8 @@ namespace Exchanger
             Int32? bidNumber = objects[4] as Int32?;
             if (!bidNumber.HasValue)
             {
-                var ncaccess = new NewBidAccessor(_securitySettings, _exchangeSettings);
-                bidNumber = ncaccess.Do((Purse)objects[0], (Purse)objects[1], (AmountType)objects[2], (AmountType)objects[3]);
+                var newBidAccessor = new NewBidAccessor(_securitySettings, _exchangeSettings);
+                bidNumber = newBidAccessor.Do((Purse)objects[0], (Purse)objects[1], (AmountType)objects[2], (AmountType)objects[3]);
                 _number = bidNumber;
             } else
             {
@@ -285,8 +285,8 @@ namespace Exchanger
         private RateType getDeviation()
         {
             var rate = (RateType)(AmountType.Parse(sTextBox.Text) / AmountType.Parse(mrTextBox.Text));
-            var tmpRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
-            return (RateType)(tmpRate - rate);
+            var deviatedRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
+            return (RateType)(deviatedRate - rate);
         }
 
         /// <summary>
@@ -468,9 +468,9 @@ namespace Exchanger
             try
                 {
                 var rate = (RateType)(AmountType.Parse(sTextBox.Text) / AmountType.Parse(mrTextBox.Text));
-                var tmpRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
-                mdvdrTextBox.Text = ((RateType)(tmpRate - rate)).ToString();
-                mdvirTextBox.Text = ((RateType)(rate.Inverse - tmpRate.Inverse)).ToString();
+                var deviatedRate = (RateType)(AmountType.Parse(sTextBox.Text) / (AmountType.Parse(mrTextBox.Text) - AmountType.Parse(mdvrTextBox.Text)));
+                mdvdrTextBox.Text = ((RateType)(deviatedRate - rate)).ToString();
+                mdvirTextBox.Text = ((RateType)(rate.Inverse - deviatedRate.Inverse)).ToString();
                 } catch (Exception)
                 {
                 mdvdrTextBox.Text = String.Empty;

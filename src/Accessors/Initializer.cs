@@ -39,15 +39,15 @@ namespace Exchanger.Accessors
 		/// </summary>
 		internal override string GetSign(params object[] args)
 		{
-			StringBuilder ssb = new StringBuilder();
+			StringBuilder text = new StringBuilder();
 			foreach (object arg in args)
 			{
-				ssb.Append(arg.ToString());
+				text.Append(arg.ToString());
 			}
 
 			if (_exchangeSettings.UseToken)
 			{
-				return new TokenSigner(_exchangeSettings.OwnerWmId.ToString()).Sign(ssb.ToString());
+				return new TokenSigner(_exchangeSettings.OwnerWmId.ToString()).Sign(text.ToString());
 			}
 			else
 			{
@@ -55,7 +55,7 @@ namespace Exchanger.Accessors
 				// takes no lock.
 				lock (point)
 				{
-					return KeySafe.SignString(ssb.ToString(), _securitySettings);
+					return KeySafe.SignString(text.ToString(), _securitySettings);
 				}
 			}
 		}

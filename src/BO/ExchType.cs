@@ -56,16 +56,16 @@ namespace Exchanger.BO
 
 			this._id = Int32.Parse(node.Attributes["exchtype"].Value, CultureInfo.InvariantCulture.NumberFormat);
 
-			string[] ss;
+			string[] sides;
 			// RemoveEmptyEntries drops empty pieces, so a missing side leaves fewer than two and
-			// ss[1] throws IndexOutOfRangeException.
-			ss = node.Attributes["Direct"].Value.Split(new string[] { " - " }, StringSplitOptions.RemoveEmptyEntries);
+			// sides[1] throws IndexOutOfRangeException.
+			sides = node.Attributes["Direct"].Value.Split(new string[] { " - " }, StringSplitOptions.RemoveEmptyEntries);
 
-			string s1 = ss[0];
-			string s2 = ss[1];
+			string send = sides[0];
+			string receive = sides[1];
 
-			this._sType = (CType)Enum.Parse(typeof(CType), s1);
-			this._rType = (CType)Enum.Parse(typeof(CType), s2);
+			this._sType = (CType)Enum.Parse(typeof(CType), send);
+			this._rType = (CType)Enum.Parse(typeof(CType), receive);
 		}
 
 		public override string ToString()

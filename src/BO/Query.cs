@@ -57,20 +57,20 @@ namespace Exchanger.BO
             QueryDate = WmDateTime.Parse(item[6]);
             // Exactly one of the two rate cells carries the bank percent in parentheses. For
             // example, "1.25 (0.5%)" gives rate "1.25" and percent "0.5". If neither cell has one,
-            // tempW[1] throws.
-            var tempW = item[3].Split('(');
-            if (2 == tempW.Length)
+            // rateParts[1] throws.
+            var rateParts = item[3].Split('(');
+            if (2 == rateParts.Length)
             {
-                InOutRate = RateType.Parse(tempW[0].TrimEnd(' '));
+                InOutRate = RateType.Parse(rateParts[0].TrimEnd(' '));
                 OutInRate = RateType.Parse(item[4]);
             }
             else
             {
-                tempW = item[4].Split('(');
+                rateParts = item[4].Split('(');
                 InOutRate = RateType.Parse(item[3]);
-                OutInRate = RateType.Parse(tempW[0].TrimEnd(' '));
+                OutInRate = RateType.Parse(rateParts[0].TrimEnd(' '));
             }
-            ProcentBankRate = PercentType.Parse(tempW[1].TrimStart(' ').TrimEnd(')', '%'));
+            ProcentBankRate = PercentType.Parse(rateParts[1].TrimStart(' ').TrimEnd(')', '%'));
         }
     }
 }

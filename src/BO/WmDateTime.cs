@@ -49,18 +49,18 @@ namespace Exchanger.BO
 			// before 1 November at 03:00, both of the current year.
 			DateTime dtApril1 = new DateTime(DateTime.Now.Year, 4, 1);
 			int april1DayOfWeek = (int)dtApril1.DayOfWeek;
-			DateTime sapstSummerDateStartMsk = dtApril1.AddDays(-april1DayOfWeek);
-			DateTime sapstSummerDateStartMskTime = sapstSummerDateStartMsk.AddHours(2);
+			DateTime summerStartDay = dtApril1.AddDays(-april1DayOfWeek);
+			DateTime summerStart = summerStartDay.AddHours(2);
 
 			DateTime dtNov1 = new DateTime(DateTime.Now.Year, 11, 1);
-			int firstNov1DayOfWeek = (int)dtNov1.DayOfWeek;
-			DateTime sapstSummerDateEndMsk = dtNov1.AddDays(-firstNov1DayOfWeek);
-			DateTime sapstSummerDateEndMskTime = sapstSummerDateEndMsk.AddHours(3);
+			int nov1DayOfWeek = (int)dtNov1.DayOfWeek;
+			DateTime summerEndDay = dtNov1.AddDays(-nov1DayOfWeek);
+			DateTime summerEnd = summerEndDay.AddHours(3);
 
 			DateTime msc = DateTime.ParseExact(value, TEMPL, CultureInfo.InvariantCulture.DateTimeFormat).AddHours(-3);
 
 			// Both window bounds are exclusive.
-			if (msc.CompareTo(sapstSummerDateStartMskTime) > 0 && msc.CompareTo(sapstSummerDateEndMskTime) < 0)
+			if (msc.CompareTo(summerStart) > 0 && msc.CompareTo(summerEnd) < 0)
 			{
 				msc = msc.AddHours(-1);
 			}
