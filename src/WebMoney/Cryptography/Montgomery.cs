@@ -3,7 +3,7 @@ using System;
 namespace WebMoney.Cryptography
 {
 	/// <summary>
-	/// “ожество ‘ункции мониюери.
+	/// Множество функций Монтгомери.
 	/// </summary>
     internal static class Montgomery
     {
@@ -12,10 +12,10 @@ namespace WebMoney.Cryptography
 		private const int BYTES_IN_UINT = 4;
 
 		/// <summary>
-		/// ¬ычисление обратного по модулю элемента.
+		/// Вычисление обратного по модулю элемента.
 		/// </summary>
-		/// <param name="value">—оответствующий I-й элемент модул¤.</param>
-		/// <returns>Ќечетное число Z, такое, что: value * Z = -1 mod 2^32.</returns>
+		/// <param name="value">Соответствующий I-й элемент модуля.</param>
+		/// <returns>Нечетное число Z, такое, что: value * Z = -1 mod 2^32.</returns>
 		static UInt32 inverse(UInt32 value)
 		{
 			// Only an odd value has an inverse mod 2^32, so the modulus must be odd. This trick
