@@ -48,21 +48,21 @@ namespace WebMoney.Cryptography
 				UInt64 p2 = (UInt64)u * m[0];
 				UInt64 tmp = (UInt64)t[0] + (UInt32)p1 + (UInt32)p2;
 				// The carry can exceed 32 bits: it is two 32-bit high halves plus a carry, and its
-				// upper part is added again as c >> 32.
-				UInt64 c = (p1 >> 32) + (p2 >> 32) + (tmp >> 32);
+				// upper part is added again as c >> BITS.
+				UInt64 c = (p1 >> BITS) + (p2 >> BITS) + (tmp >> BITS);
 
 				for (int j = 1; j < lengthM; ++j)
 				{
 					p1 = (UInt64)x[i] * y[j];
 					p2 = (UInt64)u * m[j];
 					tmp = (UInt64)t[j] + (UInt32)p1 + (UInt32)p2 + (UInt32)c;
-					c = (p1 >> 32) + (p2 >> 32) + (tmp >> 32) + (c >> 32);
+					c = (p1 >> BITS) + (p2 >> BITS) + (tmp >> BITS) + (c >> BITS);
 					t[j - 1] = (UInt32)tmp;
 				}
 
 				c += t[lengthM];
 				t[lengthM - 1] = (UInt32)c;
-				t[lengthM] = (UInt32)(c >> 32);
+				t[lengthM] = (UInt32)(c >> BITS);
 			}
 
 			// Before this step t is below 2m, so one subtraction brings it into [0, m).
@@ -89,7 +89,7 @@ namespace WebMoney.Cryptography
 		{
 			UInt32[] uintResult = MontgomeryExponentiation(xValue, e, m);
 			UInt16[] result = new UInt16[uintResult.Length * 2];
-			System.Buffer.BlockCopy(uintResult, 0, result, 0, uintResult.Length * 4);
+			System.Buffer.BlockCopy(uintResult, 0, result, 0, uintResult.Length * BYTES_IN_UINT);
 			Algebra.Normalize(ref result);
 			return result;
 		}
