@@ -9,7 +9,8 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// The bid jobs (4 to 10) through their forms and accessors against the exchanger stand-in.
+    /// Viewing, placing, changing, deleting, merging and buying bids through their forms and
+    /// accessors against the exchanger stand-in.
     /// The currency lists' indexes: 0 is WMZ, 1 is WME.
     /// </summary>
     public class BidTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// The value types and parsers the bid jobs rest on.
+    /// The value types and parsers the bid forms rest on.
     /// </summary>
     public class BoTests
     {

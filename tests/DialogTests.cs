@@ -9,7 +9,7 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// The dialogs the jobs open, their password checks and the language switch (jobs 2, 3, 11-17, 19).
+    /// The dialogs the program opens, their password checks and the language switch.
     /// </summary>
     public class DialogTests : IDisposable
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// Encrypted settings, the profile password and the license check (jobs 1, 2, 3, 12).
+    /// Encrypted settings, the profile password and the license check.
     /// </summary>
     public class SettingsTests
     {

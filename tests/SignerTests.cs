@@ -21,8 +21,7 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// The classic key: key file, signature, and requests signed with the installed key (jobs
-    /// 13, 14, 15).
+    /// The classic key: key file, signature, and requests signed with the installed key.
     /// </summary>
     public class SignerTests
     {

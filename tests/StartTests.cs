@@ -14,7 +14,7 @@ using Xunit;
 namespace Exchanger.Tests
 {
     /// <summary>
-    /// The start (jobs 1, 2, 3): the license first, then the first run or the sign-in, which are
+    /// The start: the license first, then the first run or the sign-in, which are
     /// tried from behind the license check; the main window's own check then refuses.
     /// </summary>
     public class StartTests : IDisposable
